@@ -1,0 +1,1 @@
+<%@ Application Inherits="EPiServer.AvataxConnector.UI.Global" %>
