@@ -36,6 +36,7 @@ namespace EPiServer.AvataxConnector.UI.Controllers
         }
 
         [HttpPost]
+        [ValidateAntiForgeryToken]
         public ActionResult Update()
         {
             var config = _avatax.GetConfiguration() ?? new Models.AvataxConfiguration();
